@@ -50,16 +50,13 @@ public class Host {
 	//One frame: "NAME TAG RRGGBB" makes and touches an object, "NAME" touches it again, "Escape" holds that key
 	public void Frame (string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (words.Length == 0) {
-			return;
-		}
 		GameObject touched = null;
-		Input.held = words[0] == "Escape" ? KeyCode.Escape : null;
+		Input.held = line.Trim() == "Escape" ? KeyCode.Escape : null;
 		if (words.Length == 3) {
 			uint rgb = Convert.ToUInt32(words[2], 16);
 			touched = objects[words[0]] = Make(words[0], words[1], new Color32((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb, 255), words[1] != "Door");
 		}
-		else if (Input.held == null && !objects.TryGetValue(words[0], out touched)) {
+		else if (Input.held == null && words.Length > 0 && !objects.TryGetValue(words[0], out touched)) {
 			Console.WriteLine("No object " + words[0]);
 			return;
 		}
@@ -75,6 +72,7 @@ public class Host {
 			}
 		}
 		ball.SendMessage("Update", null);
+		MonoBehaviour.EndFrame();
 		string state = "Ball " + ball.GetComponent<SpriteRenderer>().color + ", trail " + ball.GetComponent<TrailRenderer>().material.color;
 		Console.WriteLine(touched == null ? state : state + ", " + touched.name + " " + touched.tag + " " + touched.GetComponent<SpriteRenderer>().color);
 		if (Application.loadAsked) {

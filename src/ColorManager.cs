@@ -7,6 +7,7 @@ public class ColorManager : MonoBehaviour {
 	public AudioSource audioSource; //Plays a sound on collision
 	public List<AudioClip> soundFx = new List<AudioClip>();	//Collection of different sounds to plays
 	public float pitchRange =.5f; //Randomize pitch slightly
+	private float basePitch; //The pitch each sound varies around
 
 	private TrailRenderer tr; //Colours the trail behind the ball
 
@@ -17,6 +18,7 @@ public class ColorManager : MonoBehaviour {
 		spriteRenderer =  gameObject.GetComponent<SpriteRenderer>();
 		tr = GetComponent<TrailRenderer>();
 		audioSource = GetComponent<AudioSource> ();
+		basePitch = audioSource.pitch;
 	}
 
 	//Colours the player's ball and colour trail, checks for the reset key
@@ -78,20 +80,15 @@ public class ColorManager : MonoBehaviour {
 				if  (soundFx[2] != null)
 				{
 					audioSource.clip = soundFx[2];
-					float oldPitch = audioSource.pitch;
-					// The base pitch is restored after Play, so random offsets never add up over
-					// repeated sounds.
-					audioSource.pitch += Random.Range(-pitchRange, pitchRange);
+					// Each sound varies around the base pitch and keeps its pitch while it plays.
+					audioSource.pitch = basePitch + Random.Range(-pitchRange, pitchRange);
 					audioSource.Play();
-					audioSource.pitch = oldPitch;
 				}
 			}
 			else {
 				audioSource.clip = soundFx[3];
-				float oldPitch = audioSource.pitch;
-				audioSource.pitch += Random.Range(-pitchRange, pitchRange);
+				audioSource.pitch = basePitch + Random.Range(-pitchRange, pitchRange);
 				audioSource.Play();
-				audioSource.pitch = oldPitch;
 			}
 		}
 	}
@@ -144,10 +141,8 @@ public class ColorManager : MonoBehaviour {
 			if (soundFx[0] != null)
 			{
 				audioSource.clip = soundFx[0];
-				float oldPitch = audioSource.pitch;
-				audioSource.pitch += Random.Range(-pitchRange, pitchRange);
+				audioSource.pitch = basePitch + Random.Range(-pitchRange, pitchRange);
 				audioSource.Play();
-				audioSource.pitch = oldPitch;
 			}
 		}
 
@@ -162,10 +157,8 @@ public class ColorManager : MonoBehaviour {
 			if (soundFx[4] != null)
 			{
 				audioSource.clip = soundFx[4];
-				float oldPitch = audioSource.pitch;
-				audioSource.pitch += Random.Range(-pitchRange, pitchRange);
+				audioSource.pitch = basePitch + Random.Range(-pitchRange, pitchRange);
 				audioSource.Play();
-				audioSource.pitch = oldPitch;
 			}
 			//If player is not black, evaporate some colour
 			if (tempColor != Color.black)

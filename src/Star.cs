@@ -1,17 +1,17 @@
 using UnityEngine;
-using System.Threading;
+using System.Collections;
 
 
 public class Star : MonoBehaviour {
 
-	private void OnTriggerEnter2D(Collider2D col) {
+	private IEnumerator OnTriggerEnter2D(Collider2D col) {
 		if (col.tag == "Player") {
             Debug.Log("FOO");
             ColorManager c = col.GetComponent<ColorManager>();
             c.audioSource.clip = c.soundFx[1];
             c.audioSource.Play();
-            // Blocks the main thread for 1.5 seconds, so nothing updates meanwhile.
-            Thread.Sleep(1500);
+            // Waits 1.5 seconds while the game goes on.
+            yield return new WaitForSeconds(1.5f);
             Level.Next(0);
 		}
 	}

@@ -16,6 +16,7 @@ public class GameTests {
 		host.Frame("B Absorbable C86400");
 		Assert.True(ColorOf(host.ball) == new Color(0.784f, 100 / 255f, 100 / 255f, 1), ColorOf(host.ball).ToString());
 		Assert.Equal("Absorbed", host.objects["A"].tag);
+		Assert.NotEqual(1f, host.ball.GetComponent<AudioSource>().pitch); //The varied pitch stays
 	}
 
 	[Fact]
@@ -61,8 +62,13 @@ public class GameTests {
 	public void StarLoadsTheNextLevelAndTheLastOneLevelZero () {
 		Host host = new Host(2);
 		host.Frame("S Star FFFF00");
+		host.Frame("");
+		Assert.Equal(0, Application.loadedLevel); //The game goes on meanwhile
+		host.Frame("");
 		Assert.Equal(1, Application.loadedLevel);
 		host.Frame("S Star FFFF00");
+		host.Frame("");
+		host.Frame("");
 		Assert.Equal(0, Application.loadedLevel);
 	}
 }

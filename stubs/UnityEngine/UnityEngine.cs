@@ -1,5 +1,6 @@
 // A plain stand-in for the Unity engine, which these machines lack and which is not rebuilt: only what src/ and the host call.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -36,7 +37,9 @@ namespace UnityEngine {
 		public void SendMessage (string methodName, object value) {
 			foreach (Component component in components) {
 				MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				method?.Invoke(component, method.GetParameters().Length == 0 ? null : new[] { value });
+				if (method?.Invoke(component, method.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine && routine.MoveNext()) {
+					MonoBehaviour.running.Add(routine); //Goes on as a coroutine
+				}
 			}
 		}
 	}
@@ -50,7 +53,28 @@ namespace UnityEngine {
 		}
 	}
 
-	public class MonoBehaviour : Component { }
+	public class MonoBehaviour : Component {
+		internal static List<IEnumerator> running = new List<IEnumerator>(); //Coroutines of the loaded level
+
+		//Ends a host frame of half a second: resumes each coroutine whose wait is over
+		public static void EndFrame () {
+			WaitForSeconds.time += .5f;
+			foreach (IEnumerator routine in running.ToArray()) {
+				if (!(routine.Current is WaitForSeconds wait && wait.until > WaitForSeconds.time) && !routine.MoveNext()) {
+					running.Remove(routine);
+				}
+			}
+		}
+	}
+
+	public class WaitForSeconds {
+		internal static float time; //Seconds of game time
+		internal float until;
+
+		public WaitForSeconds (float seconds) {
+			until = time + seconds;
+		}
+	}
 
 	public class Collider2D : Component {
 		public bool isTrigger;
@@ -154,6 +178,7 @@ namespace UnityEngine {
 			loadedLevel = index;
 			loadAsked = true;
 			GameObject.loaded.Clear();
+			MonoBehaviour.running.Clear();
 		}
 	}
 
