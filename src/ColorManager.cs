@@ -98,9 +98,9 @@ public class ColorManager : MonoBehaviour {
 		//If hit absorbable object, absorbs the color
 		if (colorTrigger.gameObject.tag == "Absorbable") 
 		{
-			SpriteRenderer tempColor = colorTrigger.gameObject.GetComponent<SpriteRenderer>();
+			SpriteRenderer absorbedRenderer = colorTrigger.gameObject.GetComponent<SpriteRenderer>();
 			//Absorb their collor
-			spriteRenderer.color += tempColor.color;
+			spriteRenderer.color += absorbedRenderer.color;
 
 			Debug.Log(gameObject.GetComponent<SpriteRenderer>().color);
 
